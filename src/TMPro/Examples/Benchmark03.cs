@@ -1,0 +1,64 @@
+using UnityEngine;
+
+
+namespace TMPro.Examples
+{
+    /// <summary>
+    /// Spawns NumberOfNPC "@" labels to compare TextMeshPro against legacy TextMesh rendering.
+    /// </summary>
+    public class Benchmark03 : MonoBehaviour
+    {
+        public int SpawnType;
+
+        public int NumberOfNPC = 12;
+
+        public Font TheFont;
+
+        void Awake()
+        {
+        }
+
+        // Start is called before the first frame update
+        void Start()
+        {
+            for (int i = 0; i < NumberOfNPC; i++)
+            {
+                // A SpawnType of 0 uses TextMeshPro. Any other value uses TextMesh, which needs
+                // TheFont assigned.
+                if (SpawnType == 0)
+                {
+                    GameObject go = new GameObject();
+                    // Every instance sits at the origin, so they all overlap.
+                    go.transform.position = new Vector3(0, 0, 0);
+
+                    TextMeshPro textMeshPro = go.AddComponent<TextMeshPro>();
+
+                    textMeshPro.alignment = TextAlignmentOptions.Center;
+                    textMeshPro.fontSize = 96;
+                    textMeshPro.text = "@";
+                    textMeshPro.color = new Color32(255, 255, 0, 255);
+                }
+                else
+                {
+                    GameObject go = new GameObject();
+                    go.transform.position = new Vector3(0, 0, 0);
+
+                    TextMesh textMeshPro = go.AddComponent<TextMesh>();
+
+                    // Legacy TextMesh draws with its renderer's material. Without the font's
+                    // material, the glyphs render with the wrong texture.
+                    textMeshPro.GetComponent<Renderer>().sharedMaterial = TheFont.material;
+                    textMeshPro.font = TheFont;
+                    textMeshPro.anchor = TextAnchor.MiddleCenter;
+
+                    textMeshPro.fontSize = 96;
+
+                    textMeshPro.color = new Color32(255, 255, 0, 255);
+                    textMeshPro.text = ("@"); 
+                }
+            }
+        }
+
+
+    }
+}
