@@ -62,6 +62,7 @@ public static class Host
         target = null;
         fireButton = null;
         levels = null;
+        levelsShown = null;
     }
 
     static Func<bool> Panel(string name, GameObject panel, bool shown)
@@ -252,6 +253,12 @@ public static class Host
     }
 
     /// <summary>The angle of a turn about one axis, from -180 to 180 degrees.</summary>
+    /// <summary>Whether levelSystem has opened the level's button in the level select.</summary>
+    public static bool Open(int level)
+    {
+        return ((Button)typeof(levelSystem).GetField("L" + level).GetValue(levels)).enabled;
+    }
+
     static double Degrees(float component, float w)
     {
         return 2 * Math.Atan2(w < 0 ? -component : component, Math.Abs(w)) * 180 / Math.PI;
@@ -264,7 +271,7 @@ public static class Host
         lines.AddRange(texts.Where(t => t.shown()).Select(t => "  " + t.text.text));
         if (levels != null && levelsShown())
         {
-            lines.Add("open levels: " + string.Join(" ", Enumerable.Range(1, 20).Where(i => ((Button)typeof(levelSystem).GetField("L" + i).GetValue(levels)).enabled)));
+            lines.Add("open levels: " + string.Join(" ", Enumerable.Range(1, 20).Where(Open)));
         }
         foreach (var (name, turned) in turning)
         {

@@ -51,11 +51,6 @@ public abstract class GameTest
         return Engine.objects.Select(o => o.GetComponent<T>()).First(c => c != null);
     }
 
-    protected static bool Open(int level)
-    {
-        return ((UnityEngine.UI.Button)typeof(levelSystem).GetField("L" + level).GetValue(Find<levelSystem>())).enabled;
-    }
-
     /// <summary>From the level select: plays the level, hits with the first shell and leaves the win screen.</summary>
     protected static void WinLevel(int level)
     {
@@ -101,8 +96,8 @@ public class MenuTests : GameTest
         Load("Menu Utama");
         PlayerPrefs.SetInt(levelSystem.XP, 5);
         Click("tombolPlay");
-        Assert.True(Open(5));
-        Assert.False(Open(6));
+        Assert.True(Host.Open(5));
+        Assert.False(Host.Open(6));
         Assert.False(Host.Click("tombolL6"));
         Click("tombolL5");
         Assert.Equal("L5", Engine.sceneName);
@@ -119,7 +114,7 @@ public class MenuTests : GameTest
         Click("tombolReset");
         Assert.Equal(0, Xp);
         Assert.Equal(5, Ammo);
-        Assert.False(Open(2));
+        Assert.False(Host.Open(2));
     }
 }
 
@@ -289,7 +284,7 @@ public class RewardTests : GameTest
         Assert.Equal(5 - 1 + 2, Ammo);
         Assert.Equal(2, Xp);
         Click("tombolPlay");
-        Assert.True(Open(2));
+        Assert.True(Host.Open(2));
         WinLevel(1);
         Assert.Equal(6 - 1 + 2, Ammo);
         Assert.Equal(2, Xp);
