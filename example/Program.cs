@@ -252,13 +252,13 @@ public static class Host
         }
     }
 
-    /// <summary>The angle of a turn about one axis, from -180 to 180 degrees.</summary>
     /// <summary>Whether levelSystem has opened the level's button in the level select.</summary>
     public static bool Open(int level)
     {
         return ((Button)typeof(levelSystem).GetField("L" + level).GetValue(levels)).enabled;
     }
 
+    /// <summary>The angle of a turn about one axis, from -180 to 180 degrees.</summary>
     static double Degrees(float component, float w)
     {
         return 2 * Math.Atan2(w < 0 ? -component : component, Math.Abs(w)) * 180 / Math.PI;
