@@ -70,7 +70,7 @@ public class cannonFireController : MonoBehaviour
             }
             if(hitTarget == 1)
             {
-
+                jedaTombolMenembak = 0;
                 tombolMenembak.image.enabled = false;
                 tombolMenembak.enabled = false;
             }

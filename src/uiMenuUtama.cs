@@ -11,7 +11,7 @@ public class uiMenuUtama : MonoBehaviour
     {
         //<Membaca> Seperti Mengecek "XP" Itu Ada / Tidak?
         int xp = PlayerPrefs.GetInt(levelSystem.XP, levelSystem.experience); //---> Ambil Data di Settings, pastikan ada data yg bernama "XP".
-        if (xp == 0)
+        if (xp == 0 && !PlayerPrefs.HasKey(uiMenuStore.Ammo))
         {
             PlayerPrefs.SetInt(uiMenuStore.Ammo, uiMenuStore.cannonAmmo = 5);
         }

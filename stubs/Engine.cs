@@ -263,6 +263,11 @@ namespace UnityEngine
         {
             values[key] = value;
         }
+
+        public static bool HasKey(string key)
+        {
+            return values.ContainsKey(key);
+        }
     }
 
     public static class Debug
