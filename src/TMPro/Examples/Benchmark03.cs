@@ -43,18 +43,18 @@ namespace TMPro.Examples
                     GameObject go = new GameObject();
                     go.transform.position = new Vector3(0, 0, 0);
 
-                    TextMesh textMeshPro = go.AddComponent<TextMesh>();
+                    TextMesh textMesh = go.AddComponent<TextMesh>();
 
                     // Legacy TextMesh draws with its renderer's material. Without the font's
                     // material, the glyphs render with the wrong texture.
-                    textMeshPro.GetComponent<Renderer>().sharedMaterial = TheFont.material;
-                    textMeshPro.font = TheFont;
-                    textMeshPro.anchor = TextAnchor.MiddleCenter;
+                    textMesh.GetComponent<Renderer>().sharedMaterial = TheFont.material;
+                    textMesh.font = TheFont;
+                    textMesh.anchor = TextAnchor.MiddleCenter;
 
-                    textMeshPro.fontSize = 96;
+                    textMesh.fontSize = 96;
 
-                    textMeshPro.color = new Color32(255, 255, 0, 255);
-                    textMeshPro.text = ("@"); 
+                    textMesh.color = new Color32(255, 255, 0, 255);
+                    textMesh.text = "@"; 
                 }
             }
         }
