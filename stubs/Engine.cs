@@ -214,6 +214,7 @@ namespace UnityEngine
     public struct Vector3
     {
         public float x, y, z;
+        public static Vector3 zero => new Vector3(0, 0, 0);
 
         public Vector3(float x, float y, float z)
         {
